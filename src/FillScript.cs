@@ -36,9 +36,10 @@ public class FillScript : MonoBehaviour {
       this.InvokeRepeating ("changeColor", 0f, 0.125f);
       this.Invoke ("StopChange", 1);
     }
-    // Gives the bar back its white color while a reset is in progress.
+    // Gives the bar, and the start of its next fade, back their white color during a reset.
     if (variable_script.resetLevel == true) {
       gameObject.GetComponent<Image> ().color = new Color32 (255, 255, 255, 255);
+      current_color = new Vector3 (255, 255, 255);
     }
   }
 

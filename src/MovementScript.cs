@@ -209,7 +209,7 @@ public class MovementScript : MonoBehaviour {
           }
           else if (Input.GetAxis ("Friction_Change") == 0 || Input.GetButtonUp ("Friction_Change") || neonLevel <= 0) {
             if (invokeReduction == true) {
-              StopChange ();
+              CancelInvoke ("FrictionNeonReduction");
               invokeReduction = false;
             }
             variable_script.playerFloat = false;
@@ -272,9 +272,9 @@ public class MovementScript : MonoBehaviour {
             }
 
             
-            // CancelInvoke also ends the float drain, and while invokeReduction stays true the
-            // drain isn't restarted until the float button is let go.
-            this.CancelInvoke();
+            // Drops a fade still running and its stop; the float drain and a pending EndReset go on.
+            this.CancelInvoke("changeColor");
+            this.CancelInvoke("StopChange");
             this.InvokeRepeating("changeColor", 0f, 0.125f);
             this.Invoke("StopChange", 1f);
         }
@@ -288,9 +288,11 @@ public class MovementScript : MonoBehaviour {
     {
         variable_script.resetLevel = true;
         transform.position = new Vector3(start_position.x, start_position.y, start_position.z);
+        previous_position = transform.position;
         MainCamera.transform.position = camera_start_position;
         neonLevel = 0;
         gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+        current_color = new Vector3(255, 255, 255);
     }
     void EndReset() {
         variable_script.resetLevel = false;
@@ -312,6 +314,6 @@ public class MovementScript : MonoBehaviour {
   }
 
   void StopChange () {
-    this.CancelInvoke ();
+    this.CancelInvoke ("changeColor");
   }
 }

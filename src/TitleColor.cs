@@ -19,9 +19,9 @@ public class TitleColor : MonoBehaviour {
       case current_state.incB:
         // Color32 of 1 becomes 1/255 when added to a Color, so one full sweep takes 255 frames.
         gameObject.GetComponent<SpriteRenderer> ().color += new Color32 (0, 0, 1, 0);
-        // The climbing steps check for exactly 1. Color addition doesn't clamp, so a channel that
-        // misses 1 would keep rising and the cycle would stop.
-        if (gameObject.GetComponent<SpriteRenderer> ().color.b == 1) {
+        // Color addition doesn't clamp and the float steps can miss 1 exactly, so the climbing steps
+        // check for 1 or more.
+        if (gameObject.GetComponent<SpriteRenderer> ().color.b >= 1) {
           change_state = current_state.decR;
         }
         break;
@@ -33,7 +33,7 @@ public class TitleColor : MonoBehaviour {
         break;
       case current_state.incG:
         gameObject.GetComponent<SpriteRenderer> ().color += new Color32 (0, 1, 0, 0);
-        if (gameObject.GetComponent<SpriteRenderer> ().color.g == 1) {
+        if (gameObject.GetComponent<SpriteRenderer> ().color.g >= 1) {
           change_state = current_state.decB;
         }
         break;
@@ -45,7 +45,7 @@ public class TitleColor : MonoBehaviour {
         break;
       case current_state.incR:
         gameObject.GetComponent<SpriteRenderer> ().color += new Color32 (1, 0, 0, 0);
-        if (gameObject.GetComponent<SpriteRenderer> ().color.r == 1) {
+        if (gameObject.GetComponent<SpriteRenderer> ().color.r >= 1) {
           change_state = current_state.decG;
         }
         break;

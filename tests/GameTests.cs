@@ -71,6 +71,12 @@ public class GameTests {
     Assert.Equal(new Color(1, 0, 1, 1), title.color);
     Scenes.Frames(1);
     Assert.Equal(1 - 1 / 255f, title.color.r, 5);
+    // From a blue that whole steps of 1/255 never bring to exactly 1, red still starts to fall.
+    Scenes.Launch();
+    title = Find("Title").GetComponent<SpriteRenderer>();
+    title.color = new Color(1, 0, 0.5f, 1);
+    Scenes.Frames(130);
+    Assert.True(title.color.r < 1);
   }
 
   [Fact]
@@ -249,6 +255,7 @@ public class GameTests {
     AssertAt(0, 0, Find("Main Camera").transform);
     Assert.Equal(new Color(1, 1, 1, 1), Player.GetComponent<SpriteRenderer>().color);
     Scenes.Frames(1);
+    AssertAt(0, 0, Find("Main Camera").transform);
     Assert.True(Variables.resetLevel);
     Assert.Equal(new Color(1, 1, 1, 1), Find("UI").GetComponent<Image>().color);
     Assert.Equal(0, Variables.neonLevel);
@@ -256,6 +263,16 @@ public class GameTests {
     Assert.False(Variables.resetLevel);
     AssertAt(0, 0, Player.transform);
     AssertAt(0, 0, Find("Main Camera").transform);
+    // Neon, then a fall while floating within that second, then neon again during the reset: it
+    // still ends.
+    Player.SendMessage("OnTriggerEnter2D", Find("NeonSource").GetComponent<Collider2D>());
+    Input.Set("Friction_Change", 1);
+    Scenes.Frames(2);
+    Player.transform.position = new Vector3(0, -20, 0);
+    Scenes.Frames(2);
+    Player.SendMessage("OnTriggerEnter2D", Find("NeonSource").GetComponent<Collider2D>());
+    Scenes.Frames(70);
+    Assert.False(Variables.resetLevel);
   }
 
   [Fact]

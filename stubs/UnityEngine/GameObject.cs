@@ -73,6 +73,8 @@ namespace UnityEngine {
 
     public void CancelInvoke() => scheduled.RemoveAll(i => i.target == this);
 
+    public void CancelInvoke(string methodName) => scheduled.RemoveAll(i => i.target == this && i.name == methodName);
+
     public static void DontDestroyOnLoad(GameObject target) => target.kept = true;
 
     internal void Call(string methodName, object value = null) {
