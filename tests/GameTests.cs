@@ -192,6 +192,9 @@ public class GameTests {
     Assert.False(Variables.playerFloat);
     Assert.Same(movement.friction, collider.sharedMaterial);
     Assert.False(PlayerAnimator.GetBool("float_hold"));
+    var neonLeft = Variables.neonLevel;
+    Scenes.Frames(30);
+    Assert.Equal(neonLeft, Variables.neonLevel);
   }
 
   [Fact]
@@ -263,15 +266,17 @@ public class GameTests {
     Assert.False(Variables.resetLevel);
     AssertAt(0, 0, Player.transform);
     AssertAt(0, 0, Find("Main Camera").transform);
-    // Neon, then a fall while floating within that second, then neon again during the reset: it
+    // A fall while floating within a second of neon, then neon during the next reset: each reset
     // still ends.
     Player.SendMessage("OnTriggerEnter2D", Find("NeonSource").GetComponent<Collider2D>());
     Input.Set("Friction_Change", 1);
     Scenes.Frames(2);
     Player.transform.position = new Vector3(0, -20, 0);
-    Scenes.Frames(2);
-    Player.SendMessage("OnTriggerEnter2D", Find("NeonSource").GetComponent<Collider2D>());
     Scenes.Frames(70);
+    Assert.False(Variables.resetLevel);
+    Player.transform.position = new Vector3(0, -20, 0);
+    Scenes.Frames(2);
+    TakeNeon();
     Assert.False(Variables.resetLevel);
   }
 
